@@ -262,10 +262,10 @@ public class ButtonAction : MonoBehaviour
 					Dconf.user_build [Dconf.db_build [id] ["tag"]] = (int.Parse (Dconf.user_build [Dconf.db_build [id] ["tag"]]) + 1).ToString ();
 					transform.parent.gameObject.GetComponent<NGUIScrollListItem> ().id = int.Parse (Dconf.db_build [id] ["nid"]);
 					
-					// Only user_build is saved here. The reduced money value is just changed in
-					// memory.
+					// The level and the money it cost are saved together.
 					string ustr = Dconf.DictionaryToStringJsonChild1 (Dconf.user_build);
 					ZDatabase.instance.WriteEnc ("user_build", ustr);
+					ZDatabase.instance.WriteEnc ("user", Dconf.DictionaryToStringJsonChild1 (Dconf.user));
 
 					print ("build success");
 				} else {

@@ -136,8 +136,11 @@ public class NGUIAll  : MonoBehaviour
 					
 					id = Dconf.active_mission ["" + i] ["id"];
 
-					if (Dconf.user_mission ["" + id] ["status"] == "5") {
-						checkFlag2 = true;
+					// A cleared mission shifts the later slots, so every slot's widgets are set up again.
+					foreach (Dictionary<string,string> slot in Dconf.active_mission.Values) {
+						if (Dconf.user_mission [slot ["id"]] ["status"] == "5") {
+							checkFlag2 = true;
+						}
 					}
 
 					if (name == "ResultMission" + i + "TextTitle") {
