@@ -111,7 +111,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return gameObject.GetComponent (type); }
 
 		internal virtual Component CloneTo (GameObject owner)
 		{
@@ -144,7 +143,7 @@ namespace UnityEngine
 			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
-		public Transform parent { get { return parentTransform; } set { SetParent (value, true); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{

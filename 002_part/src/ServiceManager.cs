@@ -8,45 +8,23 @@ public class ServiceManager : MonoBehaviour
 {
 	void Update ()
 	{
-		if (Dconf.admobBannerShowFlag) {
-			Dconf.admobBannerShowFlag = false;
-			AdBanner.Show ();
-		}
-		if (Dconf.admobBannerHideFlag) {
-			Dconf.admobBannerHideFlag = false;
-			AdBanner.Hide ();
-		}
-		if (Dconf.gamefeatIconShowFlag) {
-			Dconf.gamefeatIconShowFlag = false;
-			GameFeat.ShowIcon ();
-		}
-		if (Dconf.gamefeatIconHideFlag) {
-			Dconf.gamefeatIconHideFlag = false;
-			GameFeat.HideIcon ();
-		}
-		if (Dconf.gamefeatWallShowFlag) {
-			Dconf.gamefeatWallShowFlag = false;
-			GameFeat.ShowWall ();
-		}
-		if (Dconf.applipromotiontWallShowFlag) {
-			Dconf.applipromotiontWallShowFlag = false;
-			AppliPromotion.ShowWall ();
-		}
-		if (Dconf.twitterShareSchreenShotFlag) {
-			Dconf.twitterShareSchreenShotFlag = false;
-			ScreenShotShare.Share ("スコア " + Dconf.score + "pt");
-		}
-		if (Dconf.leaderBoardConnectFlag) {
-			Dconf.leaderBoardConnectFlag = false;
-			LeaderBoard.Connect ();
-		}
-		if (Dconf.leaderBoardReportFlag) {
-			Dconf.leaderBoardReportFlag = false;
-			LeaderBoard.ReportScore (Dconf.user_record.ContainsKey ("score1") ? long.Parse (Dconf.user_record ["score1"]) : 0);
-		}
-		if (Dconf.leaderBoardShowIDFlag) {
-			Dconf.leaderBoardShowIDFlag = false;
-			LeaderBoard.Show ();
-		}
+		if (Take (ref Dconf.admobBannerShowFlag)) AdBanner.Show ();
+		if (Take (ref Dconf.admobBannerHideFlag)) AdBanner.Hide ();
+		if (Take (ref Dconf.gamefeatIconShowFlag)) GameFeat.ShowIcon ();
+		if (Take (ref Dconf.gamefeatIconHideFlag)) GameFeat.HideIcon ();
+		if (Take (ref Dconf.gamefeatWallShowFlag)) GameFeat.ShowWall ();
+		if (Take (ref Dconf.applipromotiontWallShowFlag)) AppliPromotion.ShowWall ();
+		if (Take (ref Dconf.twitterShareSchreenShotFlag)) ScreenShotShare.Share ("スコア " + Dconf.score + "pt");
+		if (Take (ref Dconf.leaderBoardConnectFlag)) LeaderBoard.Connect ();
+		if (Take (ref Dconf.leaderBoardReportFlag)) LeaderBoard.ReportScore (Dconf.user_record.ContainsKey ("score1") ? long.Parse (Dconf.user_record ["score1"]) : 0);
+		if (Take (ref Dconf.leaderBoardShowIDFlag)) LeaderBoard.Show ();
+	}
+
+	// True once for a flag that is set, which it clears.
+	private static bool Take (ref bool flag)
+	{
+		bool wasSet = flag;
+		flag = false;
+		return wasSet;
 	}
 }
