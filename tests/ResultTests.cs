@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the result, missions, shop and saving.
+// The result, missions, shop and saving.
 public class ResultTests
 {
 	// Runs for the given seconds, then ends the run on an enemy and waits out the fall and the bars.

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 2: a run, from the example's own scene.
+// A run, from the example's own scene.
 public class RunTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the services the buttons reach.
+// The services the buttons reach.
 public class ServiceTests
 {
 	[Fact]
