@@ -10,20 +10,20 @@ using System.Collections.Generic;
 public class NGUIAll  : MonoBehaviour
 {
 	private UILabel label;
-	private UILabel label2;
+	private UILabel parentLabel;
 	private UISlider slider;
 	private UISprite sprite;
 	private string id;
 	private string ta0g;
 	private string[] nameParts = new string[0];
 	
-	private bool checkFlag = true;
-	private bool checkFlag2;
+	private bool missionSetupFlag = true;
+	private bool missionClearedFlag;
 	
 	void OnEnable ()
 	{
 		label = GetComponent<UILabel> ();
-		label2 = transform.parent.gameObject.GetComponent<UILabel> ();
+		parentLabel = transform.parent.gameObject.GetComponent<UILabel> ();
 		slider = GetComponent<UISlider> ();
 		sprite = GetComponent<UISprite> ();
 		
@@ -39,7 +39,7 @@ public class NGUIAll  : MonoBehaviour
 		
 		// Re-arms the one-shot mission progress setup each time a result widget is shown again.
 		if (name.IndexOf ("ResultMission") >= 0 || name.IndexOf ("ResultScore") >= 0) {
-			checkFlag = true;
+			missionSetupFlag = true;
 		}
 	}
 	
@@ -73,7 +73,7 @@ public class NGUIAll  : MonoBehaviour
 	/// </summary>
 	private void ProgressComplete ()
 	{
-		checkFlag2 = true;
+		missionClearedFlag = true;
 		if (Dconf.popup == string.Empty) {
 			AudioManager.AudioFX ("Complete1", 1f, true, 1);
 			Dconf.ChangePopup ("Complete");
@@ -93,9 +93,9 @@ public class NGUIAll  : MonoBehaviour
 		}
 
 		//ミッション進行
-		if (checkFlag2 && Dconf.nextMissionFlag && Dconf.popup == string.Empty) {
-			checkFlag2 = false;
-			checkFlag = true;
+		if (missionClearedFlag && Dconf.nextMissionFlag && Dconf.popup == string.Empty) {
+			missionClearedFlag = false;
+			missionSetupFlag = true;
 		}
 
 
@@ -113,11 +113,11 @@ public class NGUIAll  : MonoBehaviour
 		}
 		
 		//Resultミッションプログレスセット
-		if (Dconf.window == "Result" && name.IndexOf ("ResultMission") >= 0 && checkFlag) {
+		if (Dconf.window == "Result" && name.IndexOf ("ResultMission") >= 0 && missionSetupFlag) {
 			
 			// Cleared before the tweens start so the setup runs once per arming, not on every
 			// frame.
-			checkFlag = false;
+			missionSetupFlag = false;
 			for (int i = 1; i <= 3; i++) {
 				
 				if (!Dconf.active_mission.ContainsKey ("" + i)) {
@@ -139,7 +139,7 @@ public class NGUIAll  : MonoBehaviour
 					// A cleared mission shifts the later slots, so every slot's widgets are set up again.
 					foreach (Dictionary<string,string> slot in Dconf.active_mission.Values) {
 						if (Dconf.user_mission [slot ["id"]] ["status"] == "5") {
-							checkFlag2 = true;
+							missionClearedFlag = true;
 						}
 					}
 
@@ -240,7 +240,7 @@ public class NGUIAll  : MonoBehaviour
 			}
 
 		} else if (name == "ResultUserSpriteIconCoin") {
-			float w = label2.CalculateBounds ().center.x;
+			float w = parentLabel.CalculateBounds ().center.x;
 			// Places the icon just past the label's right edge. This assumes the label is
 			// left-anchored, so twice the bounds centre x equals its width. For example, a centre
 			// of 40 puts the icon at x 75.
@@ -257,10 +257,10 @@ public class NGUIAll  : MonoBehaviour
 		} else if (name == "LabelCoin") {
 			label.text = "×" + Dconf.addCoin + "枚";
 		} else if (name == "SpriteIconCoin") {
-			float w = label2.CalculateBounds ().center.x;
+			float w = parentLabel.CalculateBounds ().center.x;
 			LCCSharpPosition.SetLocalPositionX (transform, w * 2 - 5);
 		} else if (name == "SpriteIconRun") {
-			float w = label2.CalculateBounds ().center.x;
+			float w = parentLabel.CalculateBounds ().center.x;
 			LCCSharpPosition.SetLocalPositionX (transform, w * 2 - 5);
 		}
 

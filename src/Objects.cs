@@ -7,14 +7,14 @@ using System;
 /// </summary>
 [System.Serializable]
 public class Objects : MonoBehaviour {
-   private string[] name2;
+   private string[] nameFields;
    private float PY = 0f;
    private int eIDPrev = 0;
    
     public void Start() {
-        // Splitting on '@' gives name2[0] as the piece type; a name without '@' yields the whole
-        // name, so name2 always has at least one entry.
-        name2 = this.name.ToString().Split("@"[0]);
+        // Splitting on '@' gives nameFields[0] as the piece type; a name without '@' yields the
+        // whole name, so nameFields always has at least one entry.
+        nameFields = this.name.ToString().Split("@"[0]);
     }
     
     public void Update() {
@@ -67,11 +67,11 @@ public class Objects : MonoBehaviour {
         
         if (info.gameObject.name == "_Player1") { // プレイヤーに当たった場合
             
-            if (name2[0].IndexOf("Star") >= 0) { // 星を取った
+            if (nameFields[0].IndexOf("Star") >= 0) { // 星を取った
                 AudioManager.AudioFX1("GetCoin1", 1);
                 Dconf.nocoinFlag = false; //コインボーナスリセット
                 
-                if(name2[0] == "Star1"){
+                if(nameFields[0] == "Star1"){
                     // Each coin_scoreup level above 1 adds 0.2, so level 3 gives 1.4 per Star1.
                     Dconf.addScore = Dconf.addScore + (1.0f + (UnityScript.Lang.UnityBuiltins.parseInt(Dconf.user_build["coin_scoreup"])-1)*0.2f);
                     Dconf.addCoin++;
@@ -79,7 +79,7 @@ public class Objects : MonoBehaviour {
                 
                 Destroy(this.gameObject);
                 
-            }else if(name2[0].IndexOf("BigCoin1") >= 0) { // 固定BIGコインを取った
+            }else if(nameFields[0].IndexOf("BigCoin1") >= 0) { // 固定BIGコインを取った
                 AudioManager.AudioFX1("GetCoin1", 1);
                 // Level 1 gives 50 score and 50 coins; each further level adds 10, so level 3
                 // gives 70.
@@ -87,18 +87,18 @@ public class Objects : MonoBehaviour {
                 Dconf.addCoin = Dconf.addCoin + (50 + (UnityScript.Lang.UnityBuiltins.parseInt(Dconf.user_build["bigcoin_coinup"])-1)*10);
                 Dconf.bigcoin++;
                 Destroy(this.gameObject);
-            }else if(name2[0].IndexOf("Box") >= 0) { // 木箱を取った
+            }else if(nameFields[0].IndexOf("Box") >= 0) { // 木箱を取った
                 AudioManager.AudioFX1("GetCoin1", 1);
                 Dconf.addScore = Dconf.addScore + 5 ;
                 Destroy(this.gameObject);
-            }else if(name2[0].IndexOf("Ballon") >= 0) { // バルーンを取った
+            }else if(nameFields[0].IndexOf("Ballon") >= 0) { // バルーンを取った
                 AudioManager.AudioFX1("GetCoin1", 1);
                 Dconf.addScore = Dconf.addScore + (10 + (UnityScript.Lang.UnityBuiltins.parseInt(Dconf.user_build["ballon_scoreup"])-1)*2);
                 Dconf.ballon++;
                 Destroy(this.gameObject);
                 
             }else if(Dconf.playerActionStatus != "GameOver"){ //通常時にダメージを受ける
-                if(name2[0].IndexOf("Enemy") >= 0 || name2[0].IndexOf("Ball") >= 0) {//犬にぶつかった
+                if(nameFields[0].IndexOf("Enemy") >= 0 || nameFields[0].IndexOf("Ball") >= 0) {//犬にぶつかった
                     AudioManager.AudioFX1("Damage1", 1);
                     AudioManager.AudioFX1("GameOver1", 1);
                     Dconf.playerActionStatus = "GameOver";

@@ -10,7 +10,7 @@ public partial class Player1 : MonoBehaviour {
  MovieClip mc_player1 ;
 Int32 currentFrameID ;
 String currentFrameName ;
-GameObject prid ;
+GameObject piece ;
 Dictionary<String, Int32> frameCount = new Dictionary<String, Int32>();
 Single scoreTimer ;
 Single runTimer ;
@@ -260,45 +260,45 @@ public virtual void FixedUpdate () {
 			if (UnityEngine.Random.Range(0f, 100f) <= UnityEngine.Mathf.RoundToInt(12.5f + createBuildRate)) {
 				// Balloons form an arc ahead of the player, from 1200 to 2050 in x and 830 to 945
 				// in y.
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200, 830, -10), Quaternion.Euler(0, 0, 200));
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200, 830, -10), Quaternion.Euler(0, 0, 200));
 				// Spawned names carry @-separated fields. Range(1, 3) * 90 yields only 90 or 180.
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 170, 890, -10), Quaternion.Euler(0, 0, 200));
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 340, 930, -10), Quaternion.Euler(0, 0, 200));
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 510, 945, -10), Quaternion.Euler(0, 0, 200));
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 680, 940, -10), Quaternion.Euler(0, 0, 200));
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 850, 915, -10), Quaternion.Euler(0, 0, 200));
-				prid.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 170, 890, -10), Quaternion.Euler(0, 0, 200));
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 340, 930, -10), Quaternion.Euler(0, 0, 200));
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 510, 945, -10), Quaternion.Euler(0, 0, 200));
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 680, 940, -10), Quaternion.Euler(0, 0, 200));
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/Ballon1"), new Vector3(transform.position.x + 1200 + 850, 915, -10), Quaternion.Euler(0, 0, 200));
+				piece.name = "Ballon1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 				//풍선 사이 일괄지우기 넓은거
-				prid = (GameObject) Instantiate(Resources.Load("Object/RangeErase2"), new Vector3(transform.position.x + 1700, 930, -10), Quaternion.Euler(0, 0, 180));
-				prid.name = "RangeErase2@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
-				prid = (GameObject) Instantiate(Resources.Load("Object/RangeErase3"), new Vector3(transform.position.x + 2650, 930, -10), Quaternion.Euler(0, 0, 180));
-				prid.name = "RangeErase3@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/RangeErase2"), new Vector3(transform.position.x + 1700, 930, -10), Quaternion.Euler(0, 0, 180));
+				piece.name = "RangeErase2@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/RangeErase3"), new Vector3(transform.position.x + 2650, 930, -10), Quaternion.Euler(0, 0, 180));
+				piece.name = "RangeErase3@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 			}
 			else {
 				//별 생성
 				for (int i = 0; i < 10; i++) {
 					if (createRate == 0) {
-						prid = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 340, -10), Quaternion.Euler(0, 0, 0));
-						prid.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 340, -10), Quaternion.Euler(0, 0, 0));
+						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 					else if (createRate == 1) {
-						prid = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 540, -10), Quaternion.Euler(0, 0, 0));
-						prid.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 540, -10), Quaternion.Euler(0, 0, 0));
+						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 					else if (createRate == 2) {
-						prid = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 740, -10), Quaternion.Euler(0, 0, 0));
-						prid.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 740, -10), Quaternion.Euler(0, 0, 0));
+						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 				}
 				// The eraser sits 60 below the chosen star row (340, 540 or 740) and near the
 				// middle of the ten stars, which span 1200 to 2100.
-				prid = (GameObject) Instantiate(Resources.Load("Object/RangeErase1"), new Vector3(transform.position.x + 1650, 280 + (createRate * 200), -10), Quaternion.Euler(0, 0, 180));
-				prid.name = "RangeErase1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+				piece = (GameObject) Instantiate(Resources.Load("Object/RangeErase1"), new Vector3(transform.position.x + 1650, 280 + (createRate * 200), -10), Quaternion.Euler(0, 0, 180));
+				piece.name = "RangeErase1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 			}
 			lineStarID = createRate;
 		}
@@ -308,21 +308,21 @@ public virtual void FixedUpdate () {
 			createBuildRate = 1 - (float.Parse((String)Dconf.user_build["bigcoin_appeup"]) - 1) * 0.2f;
 			frameCount["BigCoin1"] = (Int32) (frameCount["Count"] + UnityEngine.Random.Range(300, 500) + 500 * createBuildRate);
 			createRate = UnityEngine.Random.Range(0, 4);
-			prid = (GameObject) Instantiate(Resources.Load("Object/BigCoin1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240, -10), Quaternion.Euler(0, 0, 20));
-			prid.name = "BigCoin1@" + "-350" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+			piece = (GameObject) Instantiate(Resources.Load("Object/BigCoin1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240, -10), Quaternion.Euler(0, 0, 20));
+			piece.name = "BigCoin1@" + "-350" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 		}
 		if (frameCount["Count"] >= frameCount["Ball1"]) {
 			frameCount["Ball1"] = frameCount["Count"] + UnityEngine.Random.Range(50, 100);
 			createRate = UnityEngine.Random.Range(0, 4);
 			// Balls and enemies use four rows, y 240, 440, 640 and 840, placed 1200 to 1799 ahead.
-			prid = (GameObject) Instantiate(Resources.Load("Object/Ball1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240 + (createRate * 200), -10), Quaternion.Euler(0, 0, 200));
-			prid.name = "Ball1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+			piece = (GameObject) Instantiate(Resources.Load("Object/Ball1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240 + (createRate * 200), -10), Quaternion.Euler(0, 0, 200));
+			piece.name = "Ball1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 		}
 		if (frameCount["Count"] >= frameCount["Enemy1"]) {
 			frameCount["Enemy1"] = frameCount["Count"] + UnityEngine.Random.Range(100, 200);
 			createRate = UnityEngine.Random.Range(0, 4);
-			prid = (GameObject) Instantiate(Resources.Load("Object/Enemy1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240 + (createRate * 200), -10), Quaternion.Euler(0, 0, 200));
-			prid.name = "Enemy1@" + "-350" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
+			piece = (GameObject) Instantiate(Resources.Load("Object/Enemy1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240 + (createRate * 200), -10), Quaternion.Euler(0, 0, 200));
+			piece.name = "Enemy1@" + "-350" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 		}
 	}
 }

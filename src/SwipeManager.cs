@@ -6,13 +6,14 @@ public class SwipeManager : MonoBehaviour {
 	private Vector3 swipeStart;
 	private Vector3 swipeStay;
 	private Vector3 swipeEnd;
-	private float cas;
+	private float screenScale;
 
 
 	// Use this for initialization
 	public void Start () {
-		// Scales the drag threshold to screen height: 1280 pixels gives cas 2, so 20*cas is 40.
-		cas=Screen.height/640f;
+		// Scales the drag threshold to screen height: 1280 pixels gives screenScale 2, so
+		// 20*screenScale is 40.
+		screenScale=Screen.height/640f;
 	}
 	
 	// Update is called once per frame
@@ -38,12 +39,12 @@ public class SwipeManager : MonoBehaviour {
 					if (Dconf.playerLine!=Dconf.playerLinePrev) swipeStart.y=swipeStay.y; //hanya swipe satu level 
 					// Lane 0 is the top and 4 the bottom; a move waits until playerLine equals
 					// playerLinePrev again.
-					if ( Dconf.swipeFlag==true && (swipeStay.y-swipeStart.y)>20*cas && Dconf.playerLine==Dconf.playerLinePrev) { //jump
+					if ( Dconf.swipeFlag==true && (swipeStay.y-swipeStart.y)>20*screenScale && Dconf.playerLine==Dconf.playerLinePrev) { //jump
 						Dconf.playerLine--; //naik 1 level
 						if (Dconf.playerLine<0) Dconf.playerLine=0; //cor ifnya
 						Dconf.playerActionStatus="Jump";
 						if (Dconf.playerLine==0) Dconf.playerActionStatus="FlyUp";
-					} else if ( Dconf.swipeFlag==true && (swipeStart.y-swipeStay.y)>20*cas && Dconf.playerLine==Dconf.playerLinePrev) { //down
+					} else if ( Dconf.swipeFlag==true && (swipeStart.y-swipeStay.y)>20*screenScale && Dconf.playerLine==Dconf.playerLinePrev) { //down
 						Dconf.playerLine++; //turun 1 level
 						if (Dconf.playerLine>4) Dconf.playerLine=4; //cor ifnya
 						Dconf.playerActionStatus="Down";
