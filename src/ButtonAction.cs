@@ -71,7 +71,7 @@ public class ButtonAction : MonoBehaviour
 				}
 				// AutoIndex mode lets NGUIScroll build the recycled item rows itself, sized from
 				// itemIndexMax.
-				NGUIScroll nguiScroll = GameObject.Find ("_WindowMission/NGUIScroll").GetComponent<NGUIScroll> ();;
+				NGUIScroll nguiScroll = GameObject.Find ("_WindowMission/NGUIScroll").GetComponent<NGUIScroll> ();
 				nguiScroll.CreateType = NGUIScroll.CreateTypeList.AutoIndex;
 				nguiScroll.itemIndexMax = Dconf.db_mission.Count;
 				print ("itemIndexMax:" + nguiScroll.itemIndexMax);
@@ -85,7 +85,7 @@ public class ButtonAction : MonoBehaviour
 				Dconf.ChangeState ("Home");
 				Dconf.ChangeWindow ("Build");
 
-				NGUIScroll nguiScroll = GameObject.Find ("_WindowBuild/NGUIScroll").GetComponent<NGUIScroll> ();;
+				NGUIScroll nguiScroll = GameObject.Find ("_WindowBuild/NGUIScroll").GetComponent<NGUIScroll> ();
 				// Manual mode makes NGUIScroll rebuild only the empty list, so the rows have to be
 				// instantiated below, after NGUIScrollSetting.
 				nguiScroll.CreateType = NGUIScroll.CreateTypeList.Manual;
@@ -109,7 +109,7 @@ public class ButtonAction : MonoBehaviour
 						
 						// Rows are stacked downward one itemSize apart, with listID starting at 1.
 						// For example, with itemSize 100 the third row sits at y = -200.
-						GameObject newObj = Instantiate (Resources.Load ("List/" + nguiScroll._ScrollContentsListItem.name), new Vector3 (0f, (itemIndex - 1) * -nguiScroll.itemSize, 0), Quaternion.Euler (0, 0, 0)) as GameObject;
+						GameObject newObj = Instantiate (Resources.Load ("List/" + nguiScroll._ScrollContentsListItem.name), new Vector3 (0f, (itemIndex - 1) * -nguiScroll.itemSize, 0), Quaternion.identity) as GameObject;
 						newObj.name = "ListBuild@" + row.Value ["id"];
 						newObj.transform.SetParent (nguiScroll._ScrollContentsList.transform, false);
 						NGUIScrollListItem newItemObjScrollListItem = newObj.GetComponent<NGUIScrollListItem> ();
@@ -121,7 +121,7 @@ public class ButtonAction : MonoBehaviour
 				// One extra row with id 0 goes after the real rows. No db_build entry is matched
 				// for it, so NGUIAll leaves its contents unset.
 				itemIndex++;
-				GameObject newObj2 = Instantiate (Resources.Load ("List/" + nguiScroll._ScrollContentsListItem.name), new Vector3 (0f, (itemIndex - 1) * -nguiScroll.itemSize, 0), Quaternion.Euler (0, 0, 0)) as GameObject;
+				GameObject newObj2 = Instantiate (Resources.Load ("List/" + nguiScroll._ScrollContentsListItem.name), new Vector3 (0f, (itemIndex - 1) * -nguiScroll.itemSize, 0), Quaternion.identity) as GameObject;
 				newObj2.name = "0";//保険
 				newObj2.transform.SetParent (nguiScroll._ScrollContentsList.transform, false);
 				
@@ -263,8 +263,7 @@ public class ButtonAction : MonoBehaviour
 					transform.parent.gameObject.GetComponent<NGUIScrollListItem> ().id = int.Parse (Dconf.db_build [id] ["nid"]);
 					
 					// The level and the money it cost are saved together.
-					string ustr = Dconf.DictionaryToStringJsonChild1 (Dconf.user_build);
-					ZDatabase.instance.WriteEnc ("user_build", ustr);
+					ZDatabase.instance.WriteEnc ("user_build", Dconf.DictionaryToStringJsonChild1 (Dconf.user_build));
 					ZDatabase.instance.WriteEnc ("user", Dconf.DictionaryToStringJsonChild1 (Dconf.user));
 
 					print ("build success");

@@ -164,7 +164,7 @@ public class NGUIAll  : MonoBehaviour
 						hashtable.Add ("easeType", iTween.EaseType.easeOutCubic);
 						hashtable.Add ("onupdate", "ProgressUpdate");
 
-						if (Dconf.user_mission [""+ id] ["status"] == "5") {
+						if (Dconf.user_mission [id] ["status"] == "5") {
 							hashtable.Add ("oncomplete", "ProgressComplete");
 						}
 
@@ -268,12 +268,12 @@ public class NGUIAll  : MonoBehaviour
 		if (transform.parent.gameObject.name == "_StateGame" || transform.parent.parent.gameObject.name == "_StateGame") {
 			// Zero scale hides the in-game HUD while the Result window is open without disabling
 			// it, so its Update calls keep running.
-			transform.localScale = (Dconf.window != "Result") ? new Vector3 (1f, 1f, 1f) : new Vector3 (0, 0, 0);
+			transform.localScale = (Dconf.window != "Result") ? new Vector3 (1f, 1f, 1f) : Vector3.zero;
 		}
 
 		//プレイ情報を描画
 		if (name == "SpriteHelpPlayInfo") {
-			transform.localScale = (Dconf.state == "Game") ? new Vector3 (1f, 1f, 1f) : new Vector3 (0, 0, 0);
+			transform.localScale = (Dconf.state == "Game") ? new Vector3 (1f, 1f, 1f) : Vector3.zero;
 		}
 
 		if (name == "ListBuildTitle") {

@@ -74,7 +74,7 @@ public class NGUIScroll : MonoBehaviour
 		if (deleteObj != null) {
 			Destroy (deleteObj.gameObject);
 		}
-		_ScrollContentsList = Instantiate (Resources.Load ("List/" + _ScrollContentsList.name), new Vector3 (0f, 0f, 0), Quaternion.identity) as GameObject;
+		_ScrollContentsList = Instantiate (Resources.Load ("List/" + _ScrollContentsList.name), Vector3.zero, Quaternion.identity) as GameObject;
 		_ScrollContentsList.name = "List";
 		_ScrollContentsList.transform.SetParent (_ScrollContents.transform, false);
 		
@@ -103,8 +103,7 @@ public class NGUIScroll : MonoBehaviour
 	{
 		// Clamps the scroll position to the range set in NGUIScrollSetting every frame.
 		if (_ScrollContents.transform.localPosition.y < verticaleRange.x) {
-			Vector2 tmpVector2 = new Vector2 (_ScrollContents.transform.localPosition.x, verticaleRange.x);
-			_ScrollContents.transform.localPosition = tmpVector2;
+			_ScrollContents.transform.localPosition = new Vector2 (_ScrollContents.transform.localPosition.x, verticaleRange.x);
 		}
 		
 		if (_ScrollContents.transform.localPosition.y > verticaleRange.y) {

@@ -44,11 +44,11 @@ public class NGUIScrollListItem : MonoBehaviour
 		float contentOffset = Mathf.Round (_ScrollContents.transform.localPosition.y) - nguiScroll.verticaleRange.x;
 		
 		int scrolledItems = (int)(contentOffset / nguiScroll.itemSize);
-		int scrolledRemainder = (int)(scrolledItems % (int)nguiScroll.itemUseListCount);
+		int scrolledRemainder = scrolledItems % nguiScroll.itemUseListCount;
 		// Rotates listIDs so each recycled row takes the next index as it wraps. For example, with
 		// 7 rows and 8 items scrolled, remainder 1 turns listID 1 into index 0 and gives itemIndex
 		// 8.
-		int idIndex = ((int)listID + (int)nguiScroll.itemUseListCount - scrolledRemainder) % (int)nguiScroll.itemUseListCount;
+		int idIndex = (listID + nguiScroll.itemUseListCount - scrolledRemainder) % nguiScroll.itemUseListCount;
 		itemIndex = scrolledItems + idIndex;
 
 		if (nguiScroll.EndlessType == NGUIScroll.EndlessTypeList.One) {

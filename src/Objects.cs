@@ -14,7 +14,7 @@ public class Objects : MonoBehaviour {
     public void Start() {
         // Splitting on '@' gives nameFields[0] as the piece type; a name without '@' yields the
         // whole name, so nameFields always has at least one entry.
-        nameFields = this.name.ToString().Split("@"[0]);
+        nameFields = this.name.Split("@"[0]);
     }
     
     public void Update() {
@@ -30,10 +30,9 @@ public class Objects : MonoBehaviour {
     }
     
  	public void FixedUpdate () {
-        float _DebugSpeed = Dconf.DebugSpeed;
  		// Only x is overwritten, so gravity and other forces still act on y and z.
  		Vector3 velocity = rigidbody.velocity;
-        velocity.x = _DebugSpeed;
+        velocity.x = Dconf.DebugSpeed;
         rigidbody.velocity = velocity;
 	}
     

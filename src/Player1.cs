@@ -41,7 +41,7 @@ public virtual void Update () {
 		// A label ending in "_end" is sent back to its base label, e.g. "move_end" becomes "move"
 		// (the last 4 characters are cut), so clips loop instead of stopping.
 		if (mc_player1.currentLabel.IndexOf("_end") >= 0)
-			mc_player1.gotoAndPlay(mc_player1.currentLabel.Substring(0, (Int32)mc_player1.currentLabel.Length - 4));
+			mc_player1.gotoAndPlay(mc_player1.currentLabel.Substring(0, mc_player1.currentLabel.Length - 4));
 	}
 	else {
 		int spinAngle = 20;
@@ -65,7 +65,7 @@ public virtual void Update () {
 				Dconf.addRunNoCoin = Dconf.addRun;
 		}
 		if (mc_player1.currentLabel.IndexOf("_end") >= 0)
-			mc_player1.gotoAndPlay(mc_player1.currentLabel.Substring(0, (Int32)mc_player1.currentLabel.Length - 4));
+			mc_player1.gotoAndPlay(mc_player1.currentLabel.Substring(0, mc_player1.currentLabel.Length - 4));
 		// Lane heights are 900, 700, 500, 300 and 80 for lanes 0 to 4. playerLinePrev gives the
 		// direction of travel, so each lane snaps on the side the player arrives from.
 		if (Dconf.playerActionStatus != "GameOver")
@@ -256,7 +256,7 @@ public virtual void FixedUpdate () {
 			createRate = UnityEngine.Random.Range(0, 3);
 			// The balloon upgrade level adds 0.25 to the percent chance per level above 1, e.g.
 			// level 5 gives RoundToInt(13.5).
-			createBuildRate = (float.Parse((String)Dconf.user_build["ballon_appeup"]) - 1) * 0.25f;
+			createBuildRate = (float.Parse(Dconf.user_build["ballon_appeup"]) - 1) * 0.25f;
 			if (UnityEngine.Random.Range(0f, 100f) <= UnityEngine.Mathf.RoundToInt(12.5f + createBuildRate)) {
 				// Balloons form an arc ahead of the player, from 1200 to 2050 in x and 830 to 945
 				// in y.
@@ -283,15 +283,15 @@ public virtual void FixedUpdate () {
 				//별 생성
 				for (int i = 0; i < 10; i++) {
 					if (createRate == 0) {
-						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 340, -10), Quaternion.Euler(0, 0, 0));
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 340, -10), Quaternion.identity);
 						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 					else if (createRate == 1) {
-						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 540, -10), Quaternion.Euler(0, 0, 0));
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 540, -10), Quaternion.identity);
 						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 					else if (createRate == 2) {
-						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 740, -10), Quaternion.Euler(0, 0, 0));
+						piece = (GameObject) Instantiate(Resources.Load("Object/Star1"), new Vector3(transform.position.x + 1200 + (i * 100), 740, -10), Quaternion.identity);
 						piece.name = "Star1@" + "-250" + "@0@" + UnityEngine.Random.Range(0.6f, 1.2f) + "@" + (UnityEngine.Random.Range(1, 3) * 90);
 					}
 				}
@@ -305,7 +305,7 @@ public virtual void FixedUpdate () {
 		if (frameCount["Count"] >= frameCount["BigCoin1"]) {
 			// Each big-coin upgrade level shortens the wait. Level 1 gives 300 to 499 + 500 = 800
 			// to 999 steps, level 6 gives 300 to 499, and higher levels go shorter still.
-			createBuildRate = 1 - (float.Parse((String)Dconf.user_build["bigcoin_appeup"]) - 1) * 0.2f;
+			createBuildRate = 1 - (float.Parse(Dconf.user_build["bigcoin_appeup"]) - 1) * 0.2f;
 			frameCount["BigCoin1"] = (Int32) (frameCount["Count"] + UnityEngine.Random.Range(300, 500) + 500 * createBuildRate);
 			createRate = UnityEngine.Random.Range(0, 4);
 			piece = (GameObject) Instantiate(Resources.Load("Object/BigCoin1"), new Vector3(transform.position.x + UnityEngine.Random.Range(1200, 1800), 240, -10), Quaternion.Euler(0, 0, 20));
